@@ -2,7 +2,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Runtime;
 
-using dorviza.utils;
 
 namespace StyleBuilderUI {
     // This class lets UI operations filter out back to the native core, asking it to

@@ -84,13 +84,13 @@ namespace StyleBuilderUI
 				colorSelector.BackColor = titleBarColor;
 
 				//Force value validation.
-				this.Validate();
+				this.ValidateChildren();
 			}
 		}
 
 		/// <summary>
 		/// The check boxes have AutoCheck off, so this handler is the only thing that toggles them;
-		/// Validate then commits the new state to the bound data.
+		/// ValidateChildren then commits the new state to the bound data.
 		/// </summary>
 		protected void CheckBoxClick(object sender, EventArgs e)
 		{
@@ -99,7 +99,7 @@ namespace StyleBuilderUI
 			{
 				((CheckBox)sender).Checked = !((CheckBox)sender).Checked;
 				//Force value validation.
-				this.Validate();
+				this.ValidateChildren();
 			}
 		}
 
@@ -191,6 +191,7 @@ namespace StyleBuilderUI
 			this.m_extensionLength.Name = "m_extensionLength";
 			this.m_extensionLength.Leave += new System.EventHandler(this.UDControl_Leave);
 			this.m_extensionLength.LostFocus += new System.EventHandler(this.UDControl_LostFocus);
+			this.m_extensionLength.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UDControl_KeyUp);
 			// 
 			// m_useExtensions
 			// 
@@ -211,6 +212,7 @@ namespace StyleBuilderUI
 			this.m_haloLength.Name = "m_haloLength";
 			this.m_haloLength.Leave += new System.EventHandler(this.UDControl_Leave);
 			this.m_haloLength.LostFocus += new System.EventHandler(this.UDControl_LostFocus);
+			this.m_haloLength.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UDControl_KeyUp);
 			// 
 			// m_useHalo
 			// 
@@ -255,6 +257,7 @@ namespace StyleBuilderUI
             65536});
 			this.m_ncDropOutLength.Leave += new System.EventHandler(this.UDControl_Leave);
 			this.m_ncDropOutLength.LostFocus += new System.EventHandler(this.UDControl_LostFocus);
+			this.m_ncDropOutLength.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UDControl_KeyUp);
 			// 
 			// label2
 			// 
@@ -284,6 +287,7 @@ namespace StyleBuilderUI
             65536});
 			this.m_ncFadeOut.Leave += new System.EventHandler(this.UDControl_Leave);
 			this.m_ncFadeOut.LostFocus += new System.EventHandler(this.UDControl_LostFocus);
+			this.m_ncFadeOut.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UDControl_KeyUp);
 			// 
 			// m_strokeColor
 			// 

@@ -62,6 +62,8 @@ namespace StyleBuilderUI
 				  m_strokeListBox.TopIndex = top;
 			  }
 		  }
+
+      UpdateStrokeSetList();
     }
 
     public void Reset(int strokeWidth)
@@ -1184,7 +1186,7 @@ namespace StyleBuilderUI
             // 
             this.menuItem7.Index = 6;
             resources.ApplyResources(this.menuItem7, "menuItem7");
-            this.menuItem7.Click += new System.EventHandler(this.AddStrokeSetMenu_Select);
+            this.menuItem7.Click += new System.EventHandler(this.AddStrokeSetMenu_SelectOther);
             // 
             // StyleDesignPane
             // 
