@@ -201,6 +201,12 @@ namespace style_maker
 
         public void ChangeNumberOfStrokesPerSet(uint strokesPerSet)
         {
+            ResizeSets(strokesPerSet);
+            Changed();
+        }
+
+        private void ResizeSets(uint strokesPerSet)
+        {
             strokes_per_set_ = strokesPerSet;
             foreach (int length in SetLengths())
             {
@@ -214,7 +220,6 @@ namespace style_maker
                     strokes_.Remove(set[i]);
                 }
             }
-            Changed();
         }
 
         public uint GetNumberOfStrokesPerSet()
@@ -244,6 +249,12 @@ namespace style_maker
 
         public void AddStrokeSetToDocument(int length)
         {
+            AddBlankSet(length);
+            Changed();
+        }
+
+        private void AddBlankSet(int length)
+        {
             if (!CanDeleteSet(length))
             {
                 for (int i = 0; i < strokes_per_set_; i++)
@@ -251,7 +262,6 @@ namespace style_maker
                     strokes_.Add(NewBlank(length));
                 }
             }
-            Changed();
         }
 
         public void AddStroke(ref AddStrokeRecord record, AddStrokeActionId action)
@@ -350,10 +360,7 @@ namespace style_maker
 
         private void AddStrokeToBestSet(Bitmap image, int collectionId)
         {
-            if (!CanDeleteSet(image.Width))
-            {
-                AddStrokeSetToDocument(image.Width);
-            }
+            AddBlankSet(image.Width);
             AddStrokeToSet(image, image.Width, collectionId);
         }
 
@@ -385,7 +392,7 @@ namespace style_maker
             }
             else if (SetOf(length).Count > strokes_per_set_)
             {
-                ChangeNumberOfStrokesPerSet(strokes_per_set_ + 1);
+                ResizeSets(strokes_per_set_ + 1);
             }
         }
 
