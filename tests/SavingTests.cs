@@ -129,6 +129,43 @@ namespace StyleBuilderUI.Tests
         }
 
         [Fact]
+        public void NewStyleShowsAndSavesTheNewSettings()
+        {
+            using (TestProgram program = new TestProgram())
+            {
+                SettingsInspector inspector = program.Find<SettingsInspector>();
+                StyleDesignPane pane = program.Find<StyleDesignPane>();
+                TextBox name = TestProgram.Field<TextBox>(inspector, "m_styleName");
+                CheckBox useHalo = TestProgram.Field<CheckBox>(inspector, "m_useHalo");
+                ComboBox width = TestProgram.Field<ComboBox>(pane, "m_cbStrokeWidth");
+                program.Controller.CreateNewDocumentFromCollection(1);
+                name.Focus();
+                name.Text = "Chalky";
+                useHalo.Focus();
+                TestProgram.Call(useHalo, "OnClick", System.EventArgs.Empty);
+                program.Core.SetPreference("AskHowToAdjustStrokeWidth", false);
+                width.SelectedItem = "32";
+                TestProgram.Call(pane, "StrokeWidth_SelectionChanged", width, System.EventArgs.Empty);
+                Assert.Equal("Chalky", program.Core.GetStyleName());
+                Assert.Equal(32, program.Core.StrokeWidth);
+
+                TestProgram.WhenShown<Form>(box => TestProgram.Click(box, "No"));
+                program.Controller.CreateNewDocumentFromCollection(2);
+                Assert.Equal("", name.Text);
+                Assert.False(useHalo.Checked);
+                Assert.Equal("16", width.Text);
+
+                string path = TestProgram.TempFile(".style");
+                program.Window.ValidateChildren();
+                program.Controller.SaveStyleAs(path);
+                string[] lines = File.ReadAllLines(path);
+                Assert.Contains("StyleName=", lines);
+                Assert.Contains("UseHalo=False", lines);
+                Assert.Contains("StkWidthTxt=16", lines);
+            }
+        }
+
+        [Fact]
         public void LocalizedStringFallsBackForAnUnknownKey()
         {
             Assert.Equal("Style Builder", MLocalizer.TheLocalizer.LocalizedString("MainWindowTitle"));

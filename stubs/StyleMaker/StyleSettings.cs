@@ -1,5 +1,6 @@
 // Stand-in for the program's native core (see README): the style's settings, the object that the
 // UI's controls bind to. Every change is a change of the document.
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
@@ -17,6 +18,12 @@ namespace style_maker
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        // Under Mono a control bound straight onto this object re-reads a property only on its
+        // <Property>Changed event, so Reset, the core's own change, raises these.
+        public event EventHandler StkDropOutLengthChanged, StkFadeOutFactorChanged, StkColorChanged, UseHaloChanged,
+            HaloLengthChanged, UseExtensionsChanged, ExtensionLengthChanged, AccentedProfilesChanged, DepthCueingChanged,
+            StyleNameChanged, StkWidthTxtChanged;
+
         internal StyleSettings(StyleMakerApp app)
         {
             app_ = app;
@@ -33,6 +40,12 @@ namespace style_maker
             color_ = Color.Black;
             style_name_ = "";
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(null));
+            foreach (EventHandler changed in new[] { StkDropOutLengthChanged, StkFadeOutFactorChanged, StkColorChanged,
+                UseHaloChanged, HaloLengthChanged, UseExtensionsChanged, ExtensionLengthChanged, AccentedProfilesChanged,
+                DepthCueingChanged, StyleNameChanged, StkWidthTxtChanged })
+            {
+                changed?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         public decimal StkDropOutLength { get { return drop_out_length_; } set { Set(ref drop_out_length_, value); } }
