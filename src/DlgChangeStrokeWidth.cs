@@ -9,8 +9,8 @@ namespace StyleBuilderUI {
     /// </summary>
     public class DlgChangeStrokeWidth : System.Windows.Forms.Form {
         /// <summary>
-        /// This is set only through the property and is never read back from the radio buttons, so
-        /// the caller has to set it itself.
+        /// The caller's preset; the radio buttons show it, and the property reads the user's pick
+        /// back from them.
         /// </summary>
         private bool m_resizeByScaling;
         private Button buttonCancel;
@@ -37,10 +37,12 @@ namespace StyleBuilderUI {
         #region property methods
         public bool ResizeByScaling{
             get {
-                return m_resizeByScaling;
+                return m_radioButtonScale.Checked;
             }
             set {
                 m_resizeByScaling = value;
+                m_radioButtonScale.Checked = m_resizeByScaling;
+                m_radioButtonCrop.Checked = !m_resizeByScaling;
             }
         }
         /// <summary>

@@ -619,6 +619,7 @@ namespace StyleBuilderUI
 
                 Graphics graphics = GetGraphics();
                 SizeF textSize = graphics.MeasureString(item.Text, item.Font);
+                graphics.Dispose();
 
                 Rectangle itemRc = m_listView.GetItemRect(item.Index);
                 Rectangle itemB = item.Bounds;
@@ -672,6 +673,7 @@ namespace StyleBuilderUI
                 Graphics graphics = GetGraphics();
                 Font font = GetLabelFont();
                 SizeF textSize = graphics.MeasureString(label, font);
+                graphics.Dispose();
 
                 int top = (int)itemRc.Height;
                 double width2 = textSize.Width + 2;

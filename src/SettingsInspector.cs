@@ -86,6 +86,7 @@ namespace StyleBuilderUI
 				//Force value validation.
 				this.ValidateChildren();
 			}
+			colorDialog.Dispose();
 		}
 
 		/// <summary>

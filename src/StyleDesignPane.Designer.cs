@@ -293,6 +293,7 @@ namespace StyleBuilderUI
           float x = (float)this.Width - 4;
           Pen pen = new Pen(Color.LightGray,1);
 				  e.Graphics.DrawLine(pen, 4, y, x, y);
+				  pen.Dispose();
 		    }
 		    else
         {
@@ -552,6 +553,7 @@ namespace StyleBuilderUI
 
 			  AppInterface.AddStrokeSetToDocument((int)length);	
 		  }
+		  dlog.Dispose();
     }
   
     protected void DrawInsertBelowMarker(Rectangle thumbnailRect, Rectangle itemRect, Graphics g)
@@ -562,18 +564,20 @@ namespace StyleBuilderUI
 		  Point center = new Point(((int)thumbnailRect.Left+thumbnailRect.Right)/2, (int)thumbnailRect.Bottom-2);
   		
 		  // erase anything that is in the area
-		  g.FillRectangle(new SolidBrush(Color.FromArgb(210, Color.White)), new Rectangle(center.X-7, center.Y-7, 14, 10));
+		  using (SolidBrush eraseBrush = new SolidBrush(Color.FromArgb(210, Color.White)))
+			  g.FillRectangle(eraseBrush, new Rectangle(center.X-7, center.Y-7, 14, 10));
 
 		  // draw the insert below arrow
 		  Point[] arrow = new Point[3];
 		  arrow[0] = new Point(center.X, center.Y);
 		  arrow[1] = new Point(center.X-5, center.Y-5);
 		  arrow[2] = new Point(center.X+5, center.Y-5);
-		  g.FillPolygon(new SolidBrush(System.Drawing.SystemColors.Highlight), arrow);
+		  g.FillPolygon(System.Drawing.SystemBrushes.Highlight, arrow);
 
 		  // draw a highlight below the strokeset
 		  Pen p = new Pen(System.Drawing.SystemColors.Highlight, 2);
 		  g.DrawLine(p, thumbnailRect.Left, thumbnailRect.Bottom, thumbnailRect.Right, thumbnailRect.Bottom);
+		  p.Dispose();
     }
 
     protected void DrawInsertAboveMarker(Rectangle thumbnailRect, Rectangle itemRect, Graphics g)
@@ -584,18 +588,20 @@ namespace StyleBuilderUI
 		   Point center = new Point(((int)thumbnailRect.Left+thumbnailRect.Right)/2, thumbnailRect.Top + 1);
   		
 		  // erase anything that is in the area
-		  g.FillRectangle(new SolidBrush(Color.FromArgb(210, Color.White)), new Rectangle(center.X-7, center.Y-1, 14, 10));
+		  using (SolidBrush eraseBrush = new SolidBrush(Color.FromArgb(210, Color.White)))
+			  g.FillRectangle(eraseBrush, new Rectangle(center.X-7, center.Y-1, 14, 10));
 
 		  // draw the insert above arrow
 		  Point[] arrow = new Point[3];
 		  arrow[0] = new Point(center.X, center.Y);
 		  arrow[1] = new Point(center.X-6, center.Y+6);
 		  arrow[2] = new Point(center.X+6, center.Y+6);
-		  g.FillPolygon(new SolidBrush(System.Drawing.SystemColors.Highlight), arrow);
+		  g.FillPolygon(System.Drawing.SystemBrushes.Highlight, arrow);
 
 		  // draw a highlight above the strokeset
 		  Pen p = new Pen(System.Drawing.SystemColors.Highlight, 2);
 		  g.DrawLine(p, thumbnailRect.Left, thumbnailRect.Top, thumbnailRect.Right, thumbnailRect.Top);
+		  p.Dispose();
     }
 	
     protected void DrawReplaceMarker(Rectangle thumbnailRect, Rectangle itemRect, Graphics g)
@@ -612,7 +618,7 @@ namespace StyleBuilderUI
 			  arrow[0] = new Point((int)center.X+1, (int)center.Y);
 			  arrow[1] = new Point((int)center.X-6, (int)center.Y+6);
 			  arrow[2] = new Point((int)center.X-6, (int)center.Y-6);
-			  g.FillPolygon(new SolidBrush(Color.White), arrow);
+			  g.FillPolygon(Brushes.White, arrow);
 		  }
   		
 		  // draw the arrow pointing to the right
@@ -621,11 +627,12 @@ namespace StyleBuilderUI
 			  arrow[0] = new Point((int)center.X, (int)center.Y);
 			  arrow[1] = new Point((int)center.X-5, (int)center.Y+5);
 			  arrow[2] = new Point((int)center.X-5, (int)center.Y-5);
-			  g.FillPolygon(new SolidBrush(System.Drawing.SystemColors.Highlight), arrow);
+			  g.FillPolygon(System.Drawing.SystemBrushes.Highlight, arrow);
 		  }
   		
 		  Pen p = new Pen(System.Drawing.SystemColors.Highlight, 2);
 		 g.DrawRectangle(p, thumbnailRect);
+		 p.Dispose();
     }
     
     protected void DrawCreateNewSetMarker(uint setLength, DrawItemEventArgs e)

@@ -49,15 +49,17 @@ namespace StyleBuilderUI
 
         if (numStrokes > 0)
         {
-          DlgStrokeResizeWarning dlog = new DlgStrokeResizeWarning();
-          dlog.Setup(AppInterface, true, false, numStrokes);
-
-          if (dlog.ShowDialog() != DialogResult.OK)
+          using (DlgStrokeResizeWarning dlog = new DlgStrokeResizeWarning())
           {
-            binding.ReadValue();
-            return;
+            dlog.Setup(AppInterface, true, false, numStrokes);
+
+            if (dlog.ShowDialog() != DialogResult.OK)
+            {
+              binding.ReadValue();
+              return;
+            }
+            dlog.ReadOut(AppInterface);
           }
-          dlog.ReadOut(AppInterface);
         }
       }
 

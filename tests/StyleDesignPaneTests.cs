@@ -186,6 +186,16 @@ namespace StyleBuilderUI.Tests
         }
 
         [Fact]
+        public void ChangeStrokeWidthDialogReportsTheUsersPickOverThePreset()
+        {
+            using (DlgChangeStrokeWidth dlg = new DlgChangeStrokeWidth { ResizeByScaling = true })
+            {
+                TestProgram.Field<RadioButton>(dlg, "m_radioButtonCrop").PerformClick();
+                Assert.False(dlg.ResizeByScaling);
+            }
+        }
+
+        [Fact]
         public void DropTargetFollowsThePointerAndTheNumberOfImages()
         {
             using (TestProgram program = new TestProgram())
