@@ -99,7 +99,7 @@ namespace StyleBuilderUI
 				  }
 				  else
 				  {
-  					UIStrokeItem separatorItem = new UIStrokeItem(1u);
+  					UIStrokeItem separatorItem = new UIStrokeItem(UIStrokeItem.kSpecialItemGroupSeparator);
               m_strokeListBox.Items.Insert(index, separatorItem);
 					  ++index;
 				  }
@@ -109,8 +109,8 @@ namespace StyleBuilderUI
 
 			  if (index < m_strokeListBox.Items.Count-1 && !ItemAt(index+1).IsSeparator && ItemAt(index+1).Length != length)
 			  {
-				  UIStrokeItem duplicateSeparator = new UIStrokeItem(1u);
-          m_strokeListBox.Items.Insert(index+1, duplicateSeparator);
+				  UIStrokeItem nextGroupSeparator = new UIStrokeItem(UIStrokeItem.kSpecialItemGroupSeparator);
+          m_strokeListBox.Items.Insert(index+1, nextGroupSeparator);
 			  }
 
   			int extent = image.Width + kImageItemXOffset + 20;

@@ -66,11 +66,9 @@ namespace StyleBuilderUI
 
             try
             {
-                byte newVariable = (image != null) ? (byte)1 : (byte)0;
-                byte condition = newVariable;
                 // A stroke item is expected to carry a preview image; this check runs only in
                 // debug builds, so release builds accept a null image.
-                Debug.Assert(condition != 0);
+                Debug.Assert(image != null);
                 ShowLength = true;
 
                 success = true;
@@ -88,9 +86,7 @@ namespace StyleBuilderUI
         {
             get 
             {
-                int absLength = Math.Abs(m_length);
-                uint uAbsLength = (uint)absLength;
-                return uAbsLength; 
+                return (uint)Math.Abs(m_length);
             }
         }
         public Bitmap Image
@@ -111,8 +107,7 @@ namespace StyleBuilderUI
             get 
             {
                 // Any focus area other than eNoFocus counts as having focus.
-                byte newVariable = (m_focus != FocusType.eNoFocus) ? (byte)1 : (byte)0;
-                return newVariable != 0; 
+                return m_focus != FocusType.eNoFocus;
             }
         }
         public FocusType FocusArea
@@ -124,26 +119,20 @@ namespace StyleBuilderUI
         {
             // Separators are identified only by a zero length, so a stroke item built with length
             // 0 is also reported as a separator.
-            get { return ((m_length == 0) ? (byte)1 : (byte)0) != 0; }
+            get { return m_length == 0; }
         }
         public bool IsGroupSeparator
         {
             get
             {
-                // Compares against the literal 1 rather than kSpecialItemGroupSeparator, so
-                // reassigning that public static field does not change this test.
-                byte newVariable = ((m_length == 0) && (m_id == 1u)) ? (byte)1 : (byte)0;
-                return newVariable != 0;
+                return (m_length == 0) && (m_id == kSpecialItemGroupSeparator);
             }
         }
         public bool IsDuplicateSeparator
         {
             get
             {
-                // Compares against the literal 2 rather than kSpecialItemDuplicateSeparator, so
-                // reassigning that public static field does not change this test.
-                byte newVariable = ((m_length == 0) && (m_id == 2u)) ? (byte)1 : (byte)0;
-                return newVariable != 0;
+                return (m_length == 0) && (m_id == kSpecialItemDuplicateSeparator);
             }
         }
         public bool IsBlankStroke
