@@ -8,7 +8,6 @@ namespace StyleBuilderUI
     using System.Data;
 
     using System.Windows.Forms;
-    using System.Runtime.InteropServices;
 
     public partial class SMTreeView : UserControl
     {
@@ -271,10 +270,10 @@ namespace StyleBuilderUI
             {
                 // The application cursor replaces the arrow only over a thumbnail while something
                 // is selected; if none is returned the current cursor stays.
-                void* wri = AppInterface.GetAppCursor(1024u);
-                if (wri != null)
+                void* cursorHandle = AppInterface.GetAppCursor(1024u);
+                if (cursorHandle != null)
                 {
-                    m_listView.Cursor = new Cursor(new IntPtr(wri));
+                    m_listView.Cursor = new Cursor(new IntPtr(cursorHandle));
                 }
             }
             else
@@ -401,15 +400,12 @@ namespace StyleBuilderUI
             int iLeft = b.Left;
 
             {
-                Rectangle ir = item.Bounds;
-                Size iz = m_iconTable.ImageSize;
-                Size iz2 = m_iconTable.ImageSize;
+                Size iconSize = m_iconTable.ImageSize;
 
-                Rectangle cb = e.Bounds;
                 // Centers the icon in the row, e.g. row 20 and icon 16 give 2 px.
-                int yOffset = (Math.Abs(ir.Height - iz2.Height)) / 2;
+                int yOffset = (Math.Abs(item.Bounds.Height - iconSize.Height)) / 2;
 
-                int iTop = cb.Top + yOffset;
+                int iTop = b.Top + yOffset;
                 {
                     int iconIndex;
 
@@ -419,14 +415,12 @@ namespace StyleBuilderUI
                     }
                     else
                     {
-                        // 0 and 1 are the collapsed and expanded icons in the icon table.
-                        iconIndex = (!item.Expanded ? 0 : 1);
+                        iconIndex = (!item.Expanded ? kIconIndexCollapsed : kIconIndexExpanded);
                     }
 
-                    Rectangle cb2 = e.Bounds;
-                    Point exp = new Point(cb2.Left, iTop);
+                    Point expanderLoc = new Point(b.Left, iTop);
 
-                    e.Graphics.DrawImage(m_iconTable.Images[iconIndex], exp);
+                    e.Graphics.DrawImage(m_iconTable.Images[iconIndex], expanderLoc);
 
                     iLeft += kExpandCollIconWidth;
                 }
@@ -443,8 +437,8 @@ namespace StyleBuilderUI
                         iconIndex = (kFocusOnCloseCollection != m_focusHint ? iconIndex : kIconIndexClickToRemove);
                     }
 
-                    Point rmp = new Point(iLeft, iTop);
-                    e.Graphics.DrawImage(m_iconTable.Images[iconIndex], rmp);
+                    Point closeIconLoc = new Point(iLeft, iTop);
+                    e.Graphics.DrawImage(m_iconTable.Images[iconIndex], closeIconLoc);
 
                     iLeft += kCloseCollIconWidth;
                 }
@@ -452,10 +446,8 @@ namespace StyleBuilderUI
 
             SizeF textSize = e.Graphics.MeasureString(item.Text, item.Font);
 
-            Rectangle bc = e.Bounds;
-            Rectangle b2 = e.Bounds;
-            float y = (float)(bc.Top + ((double)item.Bounds.Height - textSize.Height) / 2);
-            float x = b2.Left + iLeft + kHorizontalMargin;
+            float y = (float)(b.Top + ((double)item.Bounds.Height - textSize.Height) / 2);
+            float x = b.Left + iLeft + kHorizontalMargin;
 
             PointF p = new PointF(x, y);
 
@@ -481,8 +473,7 @@ namespace StyleBuilderUI
         {
             // -1 maps to null for callers that use it as no item; any other index must be in
             // range.
-            SMListItem item = (index == -1) ? null : (SMListItem)m_listView.Items[index];
-            return item;
+            return (index == -1) ? null : (SMListItem)m_listView.Items[index];
         }
 
         protected int GetFocusHintFromMouseLoc(int index, Point mouseLoc)
@@ -552,10 +543,10 @@ namespace StyleBuilderUI
         {
             // The old item is set to no focus first so its highlight is redrawn away before focus
             // moves.
-            int escapeItemIndex = m_focusItemIndex;
-            if (escapeItemIndex != index)
+            int oldFocusItemIndex = m_focusItemIndex;
+            if (oldFocusItemIndex != index)
             {
-        	    FocusItem(escapeItemIndex, kFocusNone);
+        	    FocusItem(oldFocusItemIndex, kFocusNone);
                 m_focusItemIndex = index;
             }
 
@@ -595,8 +586,7 @@ namespace StyleBuilderUI
 
         protected Graphics GetGraphics()
         {
-            Graphics graphics = Graphics.FromHwnd(Handle);
-            return graphics;
+            return Graphics.FromHwnd(Handle);
         }
 
         protected Font GetLabelFont()
@@ -622,25 +612,15 @@ namespace StyleBuilderUI
                 graphics.Dispose();
 
                 Rectangle itemRc = m_listView.GetItemRect(item.Index);
-                Rectangle itemB = item.Bounds;
 
                 // Negative half of the spare height, so subtracting it centers the text, e.g. row
                 // 20 and text 14 give -3 and a top 3 px down.
-                int vertAdj = (int)(((float)(itemB.Height - textSize.Height) / 2) * -1);
+                int vertAdj = (int)(((item.Bounds.Height - textSize.Height) / 2) * -1);
 
-                int ptTop = (int)(itemRc.Top - vertAdj);
+                int ptTop = itemRc.Top - vertAdj;
                 int ptLeft = itemRc.Left + leftInset;
 
-                Point ptTopLeft = new Point(ptLeft, ptTop);
-
-                int height = (int)textSize.Height;
-                int width = (int)textSize.Width;
-
-                Size size = new Size(width, height);
-
-                Rectangle textRc = new Rectangle(ptTopLeft, size);
-
-                return textRc;
+                return new Rectangle(ptLeft, ptTop, (int)textSize.Width, (int)textSize.Height);
             }
             else {
                 System.Diagnostics.Debug.Assert(false);
@@ -655,18 +635,15 @@ namespace StyleBuilderUI
             {
                 // label image text from start
                 int itemIndex = m_listView.Items.IndexOf(item);
-                ListView list = m_listView;
 
-                Rectangle itemRc = list.GetItemRect(itemIndex);
+                Rectangle itemRc = m_listView.GetItemRect(itemIndex);
 
                 uint width = 0;
                 uint height = 0;
 
-                string text = item.Text;
-                int collectionId = item.CollectionId;
                 // Height and width are returned by ref in that order and feed the label and the
                 // rectangle width.
-                AppInterface.GetImageInfo(collectionId, text, ref height, ref width, null);
+                AppInterface.GetImageInfo(item.CollectionId, item.Text, ref height, ref width, null);
 
                 string label = GetStrokeItemLabel(item, (int)width, (int)height);
 
@@ -675,32 +652,27 @@ namespace StyleBuilderUI
                 SizeF textSize = graphics.MeasureString(label, font);
                 graphics.Dispose();
 
-                int top = (int)itemRc.Height;
-                double width2 = textSize.Width + 2;
+                double labelWidth = textSize.Width + 2;
 
                 // Width covers the image plus the label plus 2 px, e.g. image 40 and label 30.5
                 // give 72.
-                int left = (int)((double)width + width2);
+                int strokeWidth = (int)(width + labelWidth);
 
-                int top2 = itemRc.Top;
                 // Starts past the 16 px remove icon and a 2 px margin.
-                int left2 = itemRc.Left + 18;
+                int left = itemRc.Left + 18;
 
-                Rectangle stroke = new Rectangle(left2, top2, left, top);
-
-                return stroke;
+                return new Rectangle(left, itemRc.Top, strokeWidth, itemRc.Height);
             }
 
             return Rectangle.Empty;
         }
 
-        protected int GetMouseDownItemIndexFromLoc(Point q)
+        protected int GetMouseDownItemIndexFromLoc(Point loc)
         {
-            ListViewItem mouseDownItem = m_listView.GetItemAt(q.X, q.Y);
+            ListViewItem mouseDownItem = m_listView.GetItemAt(loc.X, loc.Y);
 
             // Gives -1 when no item is under the point.
-            int i = m_listView.Items.IndexOf(mouseDownItem);
-            return i;
+            return m_listView.Items.IndexOf(mouseDownItem);
         }
 
         protected void ToggleCollectionExpandedState(int collItemIndex)
@@ -729,7 +701,7 @@ namespace StyleBuilderUI
             }
         }
 
-        protected void SetItemTagsState(int itemIndex, int tags, [MarshalAs(UnmanagedType.U1)] bool set, [MarshalAs(UnmanagedType.U1)] bool redraw)
+        protected void SetItemTagsState(int itemIndex, int tags, bool set, bool redraw)
         {
             SMListItem item = ListItemAt(itemIndex);
 
@@ -763,7 +735,7 @@ namespace StyleBuilderUI
 
 
         //This method should be used to set or clear the click-on-expander tag
-        protected void SetClickOnExpanderTag(int itemIndex, [MarshalAs(UnmanagedType.U1)] bool setExpanderTag)
+        protected void SetClickOnExpanderTag(int itemIndex, bool setExpanderTag)
         {
             SMListItem item = ListItemAt(itemIndex);
 
