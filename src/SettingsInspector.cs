@@ -72,16 +72,13 @@ namespace StyleBuilderUI
 			ColorDialog colorDialog = new ColorDialog();
 			Control colorSelector = (Control)sender;
 
-			Color titleBarColor;
-
 			colorDialog.ShowHelp = true;
-			colorDialog.Color = (Color)colorSelector.BackColor;
+			colorDialog.Color = colorSelector.BackColor;
 			
 			// A cancelled dialog leaves the button colour and the bound StkColor unchanged.
 			if(colorDialog.ShowDialog() == DialogResult.OK)
 			{
-				titleBarColor = colorDialog.Color;
-				colorSelector.BackColor = titleBarColor;
+				colorSelector.BackColor = colorDialog.Color;
 
 				//Force value validation.
 				this.ValidateChildren();
@@ -192,7 +189,7 @@ namespace StyleBuilderUI
 			this.m_extensionLength.Name = "m_extensionLength";
 			this.m_extensionLength.Leave += new System.EventHandler(this.UDControl_Leave);
 			this.m_extensionLength.LostFocus += new System.EventHandler(this.UDControl_LostFocus);
-			this.m_extensionLength.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UDControl_KeyUp);
+			this.m_extensionLength.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UDControl_KeyDown);
 			// 
 			// m_useExtensions
 			// 
@@ -213,7 +210,7 @@ namespace StyleBuilderUI
 			this.m_haloLength.Name = "m_haloLength";
 			this.m_haloLength.Leave += new System.EventHandler(this.UDControl_Leave);
 			this.m_haloLength.LostFocus += new System.EventHandler(this.UDControl_LostFocus);
-			this.m_haloLength.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UDControl_KeyUp);
+			this.m_haloLength.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UDControl_KeyDown);
 			// 
 			// m_useHalo
 			// 
@@ -258,7 +255,7 @@ namespace StyleBuilderUI
             65536});
 			this.m_ncDropOutLength.Leave += new System.EventHandler(this.UDControl_Leave);
 			this.m_ncDropOutLength.LostFocus += new System.EventHandler(this.UDControl_LostFocus);
-			this.m_ncDropOutLength.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UDControl_KeyUp);
+			this.m_ncDropOutLength.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UDControl_KeyDown);
 			// 
 			// label2
 			// 
@@ -288,7 +285,7 @@ namespace StyleBuilderUI
             65536});
 			this.m_ncFadeOut.Leave += new System.EventHandler(this.UDControl_Leave);
 			this.m_ncFadeOut.LostFocus += new System.EventHandler(this.UDControl_LostFocus);
-			this.m_ncFadeOut.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UDControl_KeyUp);
+			this.m_ncFadeOut.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UDControl_KeyDown);
 			// 
 			// m_strokeColor
 			// 
@@ -354,7 +351,7 @@ namespace StyleBuilderUI
 			ForceValueUpdate( (NumericUpDown)sender);
 		}
 
-		void UDControl_KeyUp(object sender, KeyEventArgs e)
+		void UDControl_KeyDown(object sender, KeyEventArgs e)
 		{
 			if(e.KeyCode == Keys.Return)
 			{
@@ -364,7 +361,6 @@ namespace StyleBuilderUI
 				ForceValueUpdate(ctrl);
 
 				//Hack to force databinding update.
-				int index = ctrl.Parent.Controls.IndexOf(ctrl);
 				// Moving focus away and back makes the control validate and push its value through
 				// the binding without the user leaving the field.
 				ctrl.Parent.Controls[0].Focus();
