@@ -55,11 +55,9 @@ namespace StyleBuilderUI
     {
 		  if (m_topItemIndex != -1)
 		  {
-  			int top = m_topItemIndex;
-  		
-  			if (top < m_strokeListBox.Items.Count)
+  			if (m_topItemIndex < m_strokeListBox.Items.Count)
   			{
-				  m_strokeListBox.TopIndex = top;
+				  m_strokeListBox.TopIndex = m_topItemIndex;
 			  }
 		  }
 
@@ -71,10 +69,9 @@ namespace StyleBuilderUI
 		  m_strokeListBox.Items.Clear();
 
 		  Size iconSize = iconsTable.ImageSize;
-		  ListBox LBx = m_strokeListBox;
-		  int lbHeight = LBx.Font.Height;
+		  int lbHeight = m_strokeListBox.Font.Height;
 		  int height = Math.Max(Math.Max(iconSize.Height, lbHeight), strokeWidth + kItemsYMargin);
-      LBx.ItemHeight = height;
+      m_strokeListBox.ItemHeight = height;
 
 		  m_strokeListBox.HorizontalExtent = 0;
 
@@ -125,8 +122,7 @@ namespace StyleBuilderUI
     {
       if(numStrokes <= 10)
 		  {
-			  string num = numStrokes.ToString();
-			  m_cbNumStrokesPerSet.SelectedItem = num;
+			  m_cbNumStrokesPerSet.SelectedItem = numStrokes.ToString();
 		  }
     }
 
@@ -220,7 +216,7 @@ namespace StyleBuilderUI
 			  {
 				  return UIStrokeItem.FocusType.eFocusOnEraseStroke;
 			  }
-        else if (mouseLoc.X > 3 && mouseLoc.X < 20)
+        else if (mouseLoc.X > kDeleteSetItemXOffset && mouseLoc.X < kLengthItemXOffset)
 			  {
 				  return UIStrokeItem.FocusType.eFocusOnDeleteSet;
 			  }
@@ -275,20 +271,14 @@ namespace StyleBuilderUI
         UIStrokeItem item = ItemAt(e.Index);
 
 		    Rectangle rect = e.Bounds;
-		    int yMargin = kItemsYMargin;
-        int lheight = (int)rect.Height - yMargin;
-		    int topMargin = (int)rect.Y + yMargin/2;
+        int lheight = rect.Height - kItemsYMargin;
+		    int topMargin = rect.Y + kItemsYMargin/2;
 
-		    Rectangle doIt = e.Bounds;
-
-       {
-          Brush brush = Brushes.White;
-          e.Graphics.FillRectangle(brush, doIt);
-        }
+        e.Graphics.FillRectangle(Brushes.White, rect);
 
 		    if (item.IsGroupSeparator)
 		    {
-          float y = (float)(topMargin+1 + (float)lheight*0.5);
+          float y = (float)(topMargin+1 + lheight*0.5);
 
           float x = (float)this.Width - 4;
           Pen pen = new Pen(Color.LightGray,1);
@@ -303,11 +293,11 @@ namespace StyleBuilderUI
             {
 					    if (item.FocusArea == UIStrokeItem.FocusType.eFocusOnDeleteSet)
 					    {
-						    iconsTable.Draw(e.Graphics, 3, topMargin, kIconIndexDeleteSet);
+						    iconsTable.Draw(e.Graphics, kDeleteSetItemXOffset, topMargin, kIconIndexDeleteSet);
 					    }
 					    else
 					    {
-						    iconsTable.Draw(e.Graphics, 3, topMargin, kIconIndexCanDeleteSet);
+						    iconsTable.Draw(e.Graphics, kDeleteSetItemXOffset, topMargin, kIconIndexCanDeleteSet);
 					    }
 				    }
 			    }
@@ -333,7 +323,7 @@ namespace StyleBuilderUI
 
 			    int imageTop = Math.Max(0, (lheight - item.Image.Height)/2) + topMargin;
 			    int height   = item.Image.Height;
-			    int width    = (int)item.Image.Width;
+			    int width    = item.Image.Width;
 			    Rectangle destRect = new Rectangle(kImageItemXOffset, imageTop, width, height);
 			    e.Graphics.DrawImage(item.Image, destRect);
 			    
@@ -394,7 +384,7 @@ namespace StyleBuilderUI
 			  System.Drawing.Point mouseLoc = new System.Drawing.Point(e.X, e.Y);
 			  int index = m_strokeListBox.IndexFromPoint(mouseLoc);
 
-			  index = (int)(index == 65535 ? -1 : index);
+			  index = index == 65535 ? -1 : index;
 
 			  UpdateToolTip(index, mouseLoc);
 			  ChangeFocusToItem(index, mouseLoc);
@@ -490,10 +480,7 @@ namespace StyleBuilderUI
 			  int actionId = m_dropActionId;
 			  if (actionId != kDropActionNone)
 			  {
-				  int targetIndex = m_dragDropTargetIndex;
-
-				  IDataObject data = e.Data;
-				  ImportDropData(data, targetIndex, actionId);
+				  ImportDropData(e.Data, m_dragDropTargetIndex, actionId);
                 
 				  m_dragDropStarted = false;
 				  m_dragDropTargetIndex = -1;
@@ -561,7 +548,7 @@ namespace StyleBuilderUI
 		  int width = itemRect.Right - thumbnailRect.Left;
 		  thumbnailRect.Width = Math.Min(thumbnailRect.Width, width);
   	
-		  Point center = new Point(((int)thumbnailRect.Left+thumbnailRect.Right)/2, (int)thumbnailRect.Bottom-2);
+		  Point center = new Point((thumbnailRect.Left+thumbnailRect.Right)/2, thumbnailRect.Bottom-2);
   		
 		  // erase anything that is in the area
 		  using (SolidBrush eraseBrush = new SolidBrush(Color.FromArgb(210, Color.White)))
@@ -585,7 +572,7 @@ namespace StyleBuilderUI
 		  int width = itemRect.Right - thumbnailRect.Left;
 		  thumbnailRect.Width = Math.Min(thumbnailRect.Width, width);
   		
-		   Point center = new Point(((int)thumbnailRect.Left+thumbnailRect.Right)/2, thumbnailRect.Top + 1);
+		   Point center = new Point((thumbnailRect.Left+thumbnailRect.Right)/2, thumbnailRect.Top + 1);
   		
 		  // erase anything that is in the area
 		  using (SolidBrush eraseBrush = new SolidBrush(Color.FromArgb(210, Color.White)))
@@ -609,24 +596,24 @@ namespace StyleBuilderUI
 		  int width = itemRect.Right - thumbnailRect.Left;
 		  thumbnailRect.Width = Math.Min(thumbnailRect.Width, width);
   		
-		  PointF center = new PointF(thumbnailRect.Left-2, (thumbnailRect.Bottom+thumbnailRect.Top)/2);
+		  Point center = new Point(thumbnailRect.Left-2, (thumbnailRect.Bottom+thumbnailRect.Top)/2);
   		
 		  // draw the outline arrow so it comes out from the images
 		  {
 			  // erase anything that is in the area
 			  Point[] arrow = new Point[3];
-			  arrow[0] = new Point((int)center.X+1, (int)center.Y);
-			  arrow[1] = new Point((int)center.X-6, (int)center.Y+6);
-			  arrow[2] = new Point((int)center.X-6, (int)center.Y-6);
+			  arrow[0] = new Point(center.X+1, center.Y);
+			  arrow[1] = new Point(center.X-6, center.Y+6);
+			  arrow[2] = new Point(center.X-6, center.Y-6);
 			  g.FillPolygon(Brushes.White, arrow);
 		  }
   		
 		  // draw the arrow pointing to the right
 		  {
 			  Point[] arrow = new Point[3];
-			  arrow[0] = new Point((int)center.X, (int)center.Y);
-			  arrow[1] = new Point((int)center.X-5, (int)center.Y+5);
-			  arrow[2] = new Point((int)center.X-5, (int)center.Y-5);
+			  arrow[0] = new Point(center.X, center.Y);
+			  arrow[1] = new Point(center.X-5, center.Y+5);
+			  arrow[2] = new Point(center.X-5, center.Y-5);
 			  g.FillPolygon(System.Drawing.SystemBrushes.Highlight, arrow);
 		  }
   		
@@ -637,12 +624,12 @@ namespace StyleBuilderUI
     
     protected void DrawCreateNewSetMarker(uint setLength, DrawItemEventArgs e)
     {
-      int height = m_strokeListBox.ItemHeight + e.Bounds.Top;
-      int width = (int)e.Bounds.Height - m_strokeListBox.ItemHeight;
+      int top = m_strokeListBox.ItemHeight + e.Bounds.Top;
+      int height = e.Bounds.Height - m_strokeListBox.ItemHeight;
 
       string text = setLength.ToString();
 
-      RectangleF rect = new RectangleF(kLengthItemXOffset, height, kLengthItemWidth, width);
+      RectangleF rect = new RectangleF(kLengthItemXOffset, top, kLengthItemWidth, height);
       SolidBrush highlightBrush = new SolidBrush(SystemColors.Highlight);
       e.Graphics.DrawString(text, e.Font, highlightBrush, rect);
     }
@@ -694,8 +681,7 @@ namespace StyleBuilderUI
 				  {
 					  if (m_strokeListBox.TopIndex > 0)
 					  {
-						  ListBox LBx = m_strokeListBox;
-						  --LBx.TopIndex;
+						  --m_strokeListBox.TopIndex;
 						  m_scrollTimer.Start();    
 					  }
 				  }
@@ -704,8 +690,7 @@ namespace StyleBuilderUI
 					  Rectangle rect = m_strokeListBox.GetItemRectangle(m_strokeListBox.Items.Count-1);
 					  if (rect.Bottom > clientArea.Height)
 					  {
-						  ListBox LBx = m_strokeListBox;
-						   ++LBx.TopIndex;
+						   ++m_strokeListBox.TopIndex;
 						  m_scrollTimer.Start();    
 					  }
 				  }
@@ -729,9 +714,7 @@ namespace StyleBuilderUI
 	
     protected void UpdateOneItemDropTarget(System.Windows.Forms.DragEventArgs e)
     {
-		  System.Windows.Forms.ListBox LBx = m_strokeListBox;
-		  System.Drawing.Point p1 = new System.Drawing.Point(e.X, e.Y);
-		  System.Drawing.Point clientPos = LBx.PointToClient(p1);
+		  System.Drawing.Point clientPos = m_strokeListBox.PointToClient(new System.Drawing.Point(e.X, e.Y));
 		  int index = m_strokeListBox.IndexFromPoint(clientPos);
 
 		  int currentIndex = m_dragDropTargetIndex; // The current target index.
@@ -760,11 +743,6 @@ namespace StyleBuilderUI
 		
 		  if (item != null)
 		  {
-			  if (index > 0)
-			  {
-				  UIStrokeItem itemPrev = ItemAt(index - 1);
-			  }
-  			
 			  Rectangle itemRect = m_strokeListBox.GetItemRectangle(index);
 
 			  currentIndex = index;
@@ -922,8 +900,8 @@ namespace StyleBuilderUI
 	  addStrokeRecord.targetSetStrokeLength = (int)setLength;
 	  addStrokeRecord.targetStrokeId = (int)strokeId;
 		  
-	  addStrokeRecord.img.collectionId = dropItemData != null ? dropItemData.get_CollectionId(dropItemIndex) : -1;
-	  addStrokeRecord.img.imgName = dropItemData != null ? (string)dropItemData[dropItemIndex] : null;
+	  addStrokeRecord.img.collectionId = dropItemData != null ? dropItemData.GetCollectionId(dropItemIndex) : -1;
+	  addStrokeRecord.img.imgName = dropItemData != null ? dropItemData[dropItemIndex] : null;
     }
     
     protected static style_maker.AddStrokeActionId DropActionToAddStrokeAction(int dropActionId)
