@@ -75,7 +75,7 @@ namespace StyleBuilderUI
 				"AskHowToAdjustStrokeWidth", ! cb_dont_ask_width_adjust_.Checked);
 
 			app_interface.SetPreference(
-				"ShowAdjustStrokeLengthWarning", cb_warn_length_scale_.Checked ? true : false);
+				"ShowAdjustStrokeLengthWarning", cb_warn_length_scale_.Checked);
 		}
 
 		protected void InternalSetup()

@@ -48,7 +48,7 @@ namespace StyleBuilderUI
 			}
 		}
 
-		public int get_CollectionId( int iItem)
+		public int GetCollectionId( int iItem)
 		{
 			// Out-of-range indices return 0 instead of throwing, so 0 also means "no such item".
 			if( iItem < 0 || iItem >= NumItems)

@@ -73,7 +73,7 @@ namespace StyleBuilderUI
         DragDropImageItem dropItem = (DragDropImageItem)data.GetData(typeof(DragDropImageItem));
         uint height = 0;
         uint width = 0;
-        AppInterface.GetImageInfo(dropItem.get_CollectionId(0), dropItem[0], ref height, ref width, null);
+        AppInterface.GetImageInfo(dropItem.GetCollectionId(0), dropItem[0], ref height, ref width, null);
 
         m_dragDropItemCount = (uint)dropItem.NumItems;
         m_dragDropFirstItemWidth = width;
