@@ -117,9 +117,9 @@ namespace StyleBuilderUI
             m_mouseDownItemIndex = -1;
 
             m_listView.DrawSubItem += new DrawListViewSubItemEventHandler(this.DrawItem);
-            m_listView.MouseMove += new MouseEventHandler(this.MouseMove);
-            m_listView.MouseDown += new MouseEventHandler(this.MouseDown);
-            m_listView.MouseUp += new MouseEventHandler(this.MouseUp);
+            m_listView.MouseMove += new MouseEventHandler(this.ListView_MouseMove);
+            m_listView.MouseDown += new MouseEventHandler(this.ListView_MouseDown);
+            m_listView.MouseUp += new MouseEventHandler(this.ListView_MouseUp);
 
             m_resources = new System.Resources.ResourceManager(typeof(SMTreeView));
         }
@@ -259,7 +259,7 @@ namespace StyleBuilderUI
             }
         }
 
-        protected unsafe void MouseMove(Object sender, MouseEventArgs e)
+        protected unsafe void ListView_MouseMove(Object sender, MouseEventArgs e)
         {
             Point mouseLoc = new Point(e.X, e.Y);
 
@@ -321,7 +321,7 @@ namespace StyleBuilderUI
             ChangeFocusToItem(newFocusItemIndex, mouseLoc);
         }
 
-        protected void MouseDown(Object sender, MouseEventArgs e)
+        protected void ListView_MouseDown(Object sender, MouseEventArgs e)
         {
             m_mouseDownLoc = new Point(e.X, e.Y);
 
@@ -329,8 +329,8 @@ namespace StyleBuilderUI
             m_mouseDownItemIndex = mouseDownItemIndex;
 
             ChangeFocusToItem(mouseDownItemIndex, m_mouseDownLoc);
-            // The hint at press time is kept apart from the live hover hint; MouseMove and MouseUp
-            // decide from it.
+            // The hint at press time is kept apart from the live hover hint; ListView_MouseMove and
+            // ListView_MouseUp decide from it.
             m_mouseDownFocusHint = m_focusHint;
 
             // The menu opens only for a right-click on header text, so the menu handlers always
@@ -343,7 +343,7 @@ namespace StyleBuilderUI
             }
         }
 
-        protected void MouseUp(Object sender, MouseEventArgs e)
+        protected void ListView_MouseUp(Object sender, MouseEventArgs e)
         {
             Point mouseLoc = new Point(e.X, e.Y);
 

@@ -280,7 +280,7 @@ namespace StyleBuilderUI
 		    {
           float y = (float)(topMargin+1 + lheight*0.5);
 
-          float x = (float)this.Width - 4;
+          float x = this.Width - 4;
           Pen pen = new Pen(Color.LightGray,1);
 				  e.Graphics.DrawLine(pen, 4, y, x, y);
 				  pen.Dispose();
